@@ -1,0 +1,23 @@
+using UnityEngine;
+
+/// <summary>
+/// 面部下面波形起伏曲线
+/// </summary>
+public class WaveCurve : MonoBehaviour
+{
+
+    public AnimationCurve Curve1;
+    public AnimationCurve Curve2;
+    public AnimationCurve Curve3;
+
+    public AnimationCurve Curve_H;
+    public float speed_H = 1.5f;
+    public float L = 1;
+
+    public float speed_W = 0.2f;
+    public float W = 2;
+
+    public float Height = 1f;
+
+    public bool IfVc = false;
+}

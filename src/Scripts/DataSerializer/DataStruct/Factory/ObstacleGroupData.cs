@@ -1,0 +1,4 @@
+public class ObstacleGroupFactory : DefaultDataSerializableFactory<ObstacleGroupData>
+{
+
+}

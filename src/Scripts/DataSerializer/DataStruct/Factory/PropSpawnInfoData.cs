@@ -1,0 +1,3 @@
+public class PropSpawnInfoFactory : DefaultDataSerializableFactory<PropSpawnInfoData>
+{
+}
