@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Reflection;
 using System.Collections.Generic;
 using System;
-using TrackMaterialType;
 
 public class ReflectionUtils
 {

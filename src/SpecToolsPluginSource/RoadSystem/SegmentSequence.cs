@@ -47,3 +47,60 @@ public class SegmentFactory : IDataSerializableFactory
 		};
 	}
 }
+
+public class SegmentSequence : Segment
+{
+	[DataSerializable(factory = typeof(DefaultDataSerializableFactory<TrackChunk>))]
+	public TrackChunk[] chunks = new TrackChunk[0];
+
+	[DataSerializable(factory = typeof(ObstacleGroupFactory))]
+	public ObstacleGroupData[] obstacles = new ObstacleGroupData[0];
+
+	[DataSerializable(factory = typeof(BuildGroupFactory))]
+	public BuildGroupData[] builds = new BuildGroupData[0];
+
+	private int nextChunk;
+
+	public SegmentSequence() : base(SegmentType.Sequence)
+	{
+	}
+
+	protected override void OnInit()
+	{
+		this.nextChunk = 0;
+	}
+
+	public override bool HasNextChunk()
+	{
+		return this.chunks != null && this.nextChunk < this.chunks.Length;
+	}
+
+	//返回一份副本, 生成时的修改不影响赛段数据
+	public override TrackChunk GetNextChunk()
+	{
+		DataSerializer writer = new DataSerializer();
+		this.chunks[this.nextChunk++].Serialize(writer);
+		TrackChunk chunk = new TrackChunk();
+		chunk.Serialize(new DataSerializer(writer.ToString()));
+		return chunk;
+	}
+
+	public override ObstacleGroupData[] GetObstacles()
+	{
+		return this.obstacles;
+	}
+
+	public override BuildGroupData[] GetBuilds()
+	{
+		return this.builds;
+	}
+
+	public override void Serialize(DataSerializer dataSerializer)
+	{
+		dataSerializer.Serialize("id", ref this.id);
+		dataSerializer.Serialize("probability", ref this.probability);
+		dataSerializer.Serialize<TrackChunk>("chunks", ref this.chunks, DefaultDataSerializableFactory<TrackChunk>.Instance);
+		dataSerializer.Serialize<ObstacleGroupData>("obstacles", ref this.obstacles, DefaultDataSerializableFactory<ObstacleGroupData>.Instance);
+		dataSerializer.Serialize<BuildGroupData>("builds", ref this.builds, DefaultDataSerializableFactory<BuildGroupData>.Instance);
+	}
+}

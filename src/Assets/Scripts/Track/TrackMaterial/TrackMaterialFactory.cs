@@ -83,7 +83,7 @@ public class TrackMaterialFactory : MonoBehaviour
                 else
                 {
                     if (!initializedAtLeastOnce)
-                        Debug.LogError("Missing Singleton '" + typeof(MonoBehaviorSingleton).Name + "'");
+                        Debug.LogError("Missing Singleton '" + typeof(TrackMaterialFactory).Name + "'");
                 }
             }
 
@@ -115,7 +115,7 @@ public class TrackMaterialFactory : MonoBehaviour
 
     public static bool IsAvailable()
     {
-        return (instance && !destroyed) || GameObject.FindObjectOfType(typeof(MonoBehaviorSingleton)) != null;
+        return (instance && !destroyed) || GameObject.FindObjectOfType(typeof(TrackMaterialFactory)) != null;
     }
 
     public TrackMaterial GetMaterial(TrackMaterialType materialType)

@@ -65,7 +65,7 @@ public class WaypointInterpolatorCubicHermitSpline : WaypointInterpolator
             Vector2 deltaLeftSegment = inv * (w1.leftSegment - w0.leftSegment);
             Vector2 deltaRightSegment = inv * (w1.rightSegment - w0.rightSegment);
 
-            w0.trackDistanceAbsolute = trackDistance;
+            waypoints[i].trackDistanceAbsolute = trackDistance;
             if (i == waypoints.Length - 2)
                 wps++;
             waypoints[i].interpolatedStartAt = currIndex;//记录这一赛段所包含数组是从哪一个数组开始的

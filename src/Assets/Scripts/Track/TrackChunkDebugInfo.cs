@@ -1,0 +1,4 @@
+public class TrackChunkDebugInfo
+{
+    public string segmentId;
+}

@@ -1,0 +1,5 @@
+public enum TrackMaterialType
+{
+    Default,
+    River
+}

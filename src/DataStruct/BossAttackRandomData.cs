@@ -1,0 +1,6 @@
+public class BossAttackRandomData : IDataSerializable
+{
+    public void Serialize(DataSerializer dataSerializer)
+    {
+    }
+}

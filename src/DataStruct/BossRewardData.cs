@@ -1,0 +1,6 @@
+public class BossRewardData : IDataSerializable
+{
+    public void Serialize(DataSerializer dataSerializer)
+    {
+    }
+}

@@ -1,0 +1,7 @@
+public class CustomDataSerializableTrackChunkStartPositionBehavior : CustomDataSerializableBehavior
+{
+	public override bool UseTransformPosition()
+	{
+		return true;
+	}
+}

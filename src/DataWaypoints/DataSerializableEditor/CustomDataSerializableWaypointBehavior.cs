@@ -1,0 +1,12 @@
+public class CustomDataSerializableWaypointBehavior : CustomDataSerializableBehavior
+{
+	public override bool UseTransformPosition()
+	{
+		return true;
+	}
+
+	public override bool UseTransformRotation()
+	{
+		return true;
+	}
+}

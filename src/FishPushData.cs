@@ -1,0 +1,6 @@
+public class FishPushData : IDataSerializable
+{
+    public void Serialize(DataSerializer dataSerializer)
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+using System.Reflection;
+
+public struct DataSerializableNonInlineInfo
+{
+	public IDataSerializable data;
+	public FieldInfo field;
+	public IDataSerializableFactory factory;
+	public Type elementType;
+	public string niceFieldName;
+}

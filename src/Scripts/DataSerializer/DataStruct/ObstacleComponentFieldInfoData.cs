@@ -1,0 +1,6 @@
+public class ObstacleComponentFieldInfoData : IDataSerializable
+{
+    public void Serialize(DataSerializer dataSerializer)
+    {
+    }
+}

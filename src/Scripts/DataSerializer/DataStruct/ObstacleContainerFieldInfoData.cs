@@ -1,0 +1,6 @@
+public class ObstacleContainerFieldInfoData : IDataSerializable
+{
+    public void Serialize(DataSerializer dataSerializer)
+    {
+    }
+}

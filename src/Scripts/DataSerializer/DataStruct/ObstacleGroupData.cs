@@ -1,0 +1,6 @@
+public class ObstacleGroupData : IDataSerializable
+{
+    public void Serialize(DataSerializer dataSerializer)
+    {
+    }
+}

@@ -1,0 +1,4 @@
+public interface IDataSerializable
+{
+    void Serialize(DataSerializer dataSerializer);
+}

@@ -1,0 +1,5 @@
+public enum SegmentType
+{
+	None,
+	Sequence
+}

@@ -1,0 +1,5 @@
+public enum WaypointModifierType
+{
+    None,
+    CaveLighting
+}

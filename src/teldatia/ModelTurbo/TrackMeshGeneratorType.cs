@@ -1,0 +1,6 @@
+public enum TrackMeshGeneratorType
+{
+    Default,
+    Empty,
+    Water
+}

@@ -1,0 +1,4 @@
+public abstract class TrackPointGenerator
+{
+    public abstract TrackPoint[] GeneratePoints(TrackWaypoint[] waypoints);
+}

@@ -1,0 +1,7 @@
+// Stand-in for Unity's engine: ExecuteInEditMode.
+namespace UnityEngine
+{
+    public class ExecuteInEditMode : System.Attribute
+    {
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in for Unity's engine: MeshFilter.
+namespace UnityEngine
+{
+    public class MeshFilter : Component
+    {
+        public Mesh mesh { get; set; }
+    }
+}

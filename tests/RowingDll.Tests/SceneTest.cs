@@ -1,0 +1,55 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// The stand-in's scene is one per process: tests run one at a time and each leaves it empty.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public abstract class SceneTest : IDisposable
+{
+    readonly List<GameObject> roots = new List<GameObject>();
+    readonly TextWriter error = Console.Error;
+    protected readonly StringWriter errors = new StringWriter();
+
+    protected SceneTest()
+    {
+        Console.SetError(errors);
+        Application.isPlaying = false;
+        Time.time = Time.realtimeSinceStartup = 0;
+        Graphics.drawnMeshes.Clear();
+        Gizmos.lines.Clear();
+    }
+
+    protected GameObject Root(string name)
+    {
+        GameObject go = new GameObject(name);
+        roots.Add(go);
+        return go;
+    }
+
+    protected static T Child<T>(GameObject parent, string name) where T : Component
+    {
+        GameObject go = new GameObject(name);
+        go.transform.parent = parent.transform;
+        return go.AddComponent<T>();
+    }
+
+    // A TrackMaterialFactory with a Default TrackMaterial and a River TrackMaterialWater, as the game's scene has.
+    protected TrackMaterialFactory Materials()
+    {
+        TrackMaterialFactory factory = Root("TrackMaterialFactory").AddComponent<TrackMaterialFactory>();
+        Child<TrackMaterial>(factory.gameObject, "Default").material = new Material();
+        TrackMaterialWater water = Child<TrackMaterialWater>(factory.gameObject, "River");
+        water.type = TrackMaterialType.River;
+        water.material = new Material();
+        return factory;
+    }
+
+    public void Dispose()
+    {
+        foreach (GameObject go in roots) UnityEngine.Object.DestroyImmediate(go);
+        Console.SetError(error);
+    }
+}
