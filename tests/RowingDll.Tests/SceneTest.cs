@@ -40,10 +40,11 @@ public abstract class SceneTest : IDisposable
     protected TrackMaterialFactory Materials()
     {
         TrackMaterialFactory factory = Root("TrackMaterialFactory").AddComponent<TrackMaterialFactory>();
-        Child<TrackMaterial>(factory.gameObject, "Default").material = new Material();
+        TrackMaterial road = Child<TrackMaterial>(factory.gameObject, "Default");
         TrackMaterialWater water = Child<TrackMaterialWater>(factory.gameObject, "River");
         water.type = TrackMaterialType.River;
-        water.material = new Material();
+        road.material = water.material = new Material();
+        road.leftRoadShoulder = road.rightRoadShoulder = water.leftRoadShoulder = water.rightRoadShoulder = new RoadShoulderTextureAttribute[0];
         return factory;
     }
 
