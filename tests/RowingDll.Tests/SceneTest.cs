@@ -29,6 +29,12 @@ public abstract class SceneTest : IDisposable
         return go;
     }
 
+    protected T Keep<T>(T component) where T : Component
+    {
+        roots.Add(component.gameObject);
+        return component;
+    }
+
     protected static T Child<T>(GameObject parent, string name) where T : Component
     {
         GameObject go = new GameObject(name);
@@ -46,6 +52,30 @@ public abstract class SceneTest : IDisposable
         road.material = water.material = new Material();
         road.leftRoadShoulder = road.rightRoadShoulder = water.leftRoadShoulder = water.rightRoadShoulder = new RoadShoulderTextureAttribute[0];
         return factory;
+    }
+
+    protected static T RoundTrip<T>(T data) where T : IDataSerializable, new()
+    {
+        DataSerializer writer = new DataSerializer();
+        data.Serialize(writer);
+        T copy = new T();
+        copy.Serialize(new DataSerializer(writer.ToString()));
+        return copy;
+    }
+
+    protected static TrackWaypoint Waypoint(float x, float z, float halfWidth, float yaw = 0)
+    {
+        TrackWaypoint waypoint = TrackChunk.GetStraightChunk(1, null).waypoints[0];
+        waypoint.position = new Vector3(x, 0, z);
+        waypoint.rotation = Quaternion.Euler(new Vector3(0, yaw, 0));
+        waypoint.halfWidth = halfWidth;
+        return waypoint;
+    }
+
+    protected static TrackPoint[] Points(TrackChunk chunk)
+    {
+        chunk.Init(8);
+        return TrackPointGeneratorFactory.GetGenerator(TrackPointGeneratorType.Default).GeneratePoints(chunk.interpolatedWaypoints);
     }
 
     public void Dispose()
