@@ -19,7 +19,5 @@ namespace UnityEngine
         }
 
         static byte Byte(float f) { return (byte)System.Math.Round(Mathf.Clamp01(f) * 255); }
-
-        public override string ToString() { return "RGBA(" + r + ", " + g + ", " + b + ", " + a + ")"; }
     }
 }

@@ -16,7 +16,5 @@ namespace UnityEngine
         static byte L(byte a, byte b, float t) { return (byte)(a + (b - a) * t); }
 
         public static implicit operator Color(Color32 c) { return new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f); }
-
-        public override string ToString() { return "RGBA(" + r + ", " + g + ", " + b + ", " + a + ")"; }
     }
 }

@@ -14,6 +14,5 @@ namespace UnityEngine
 
         public override bool Equals(object other) { return other is Vector4 v && x == v.x && y == v.y && z == v.z && w == v.w; }
         public override int GetHashCode() { return HashCode.Combine(x, y, z, w); }
-        public override string ToString() { return "(" + x + ", " + y + ", " + z + ", " + w + ")"; }
     }
 }

@@ -64,7 +64,7 @@ public class RuntimeTests : SceneTest
     [Fact]
     public void GeneratorChainsChunksOfItsSegmentsAndRepeatsThemForTheSameSeed()
     {
-        Materials();
+        Materials().GetMaterial(TrackMaterialType.Default).leftRoadShoulder = new[] { new RoadShoulderTextureAttribute { shoulderWidth = 2 } };
         TrackGeneratorDefault generator = Root("TrackGenerator").AddComponent<TrackGeneratorDefault>();
         generator.segments = Level(Sequence("a", 1, 40), Sequence("b", 3, 16, 24));
         generator.RandomizeSeed();
@@ -84,6 +84,8 @@ public class RuntimeTests : SceneTest
             end += behavior.chunk.LastWaypoint().trackDistanceAbsolute;
         }
         Assert.Equal(end - 5, generator.DistanceCounter);
+        Vector3[] sidewall = chunks[0].transform.Find("Sidewall").GetComponent<MeshFilter>().mesh.vertices;
+        Assert.Equal((4 * 2 * 3, -9.5f, new Vector3(-9.5f, -2, 0)), (sidewall.Length, sidewall[0].x, sidewall[8]));
 
         generator.Reset(10);
         Assert.Equal(chunks.Select(b => b.name), Generate(generator, 8).Select(b => b.name));

@@ -1,18 +1,29 @@
 // 代理物体的 transform 是否写入数据
 public class CustomDataSerializableBehavior
 {
-	public virtual bool UseTransformPosition()
+	bool position;
+	bool rotation;
+	bool scale;
+
+	public CustomDataSerializableBehavior(bool position, bool rotation, bool scale)
 	{
-		return false;
+		this.position = position;
+		this.rotation = rotation;
+		this.scale = scale;
 	}
 
-	public virtual bool UseTransformRotation()
+	public bool UseTransformPosition()
 	{
-		return false;
+		return position;
 	}
 
-	public virtual bool UseTransformScale()
+	public bool UseTransformRotation()
 	{
-		return false;
+		return rotation;
+	}
+
+	public bool UseTransformScale()
+	{
+		return scale;
 	}
 }

@@ -1,7 +1,6 @@
 public class CustomDataSerializableTrackChunkStartPositionBehavior : CustomDataSerializableBehavior
 {
-	public override bool UseTransformPosition()
+	public CustomDataSerializableTrackChunkStartPositionBehavior() : base(true, false, false)
 	{
-		return true;
 	}
 }

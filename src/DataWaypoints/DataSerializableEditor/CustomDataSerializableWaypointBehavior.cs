@@ -1,12 +1,6 @@
 public class CustomDataSerializableWaypointBehavior : CustomDataSerializableBehavior
 {
-	public override bool UseTransformPosition()
+	public CustomDataSerializableWaypointBehavior() : base(true, true, false)
 	{
-		return true;
-	}
-
-	public override bool UseTransformRotation()
-	{
-		return true;
 	}
 }
