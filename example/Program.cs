@@ -45,7 +45,7 @@ public static class Program
         if (water == null) return;
 
         // The water chunk's prefab: a ground wave on its mesh, seen by the camera from behind its start.
-        camera.transform.position = water.transform.position + water.transform.rotation * new Vector3(0, 5, -10);
+        camera.transform.position = water.transform.position + water.transform.rotation * new Vector3(0, 10, -30);
         camera.transform.rotation = water.transform.rotation;
         GroundWave groundWave = water.AddComponent<GroundWave>();
         groundWave.SetMainCamera(camera);

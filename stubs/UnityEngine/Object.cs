@@ -26,7 +26,6 @@ namespace UnityEngine
         {
             if (o is GameObject go) go.DestroyNow();
             else if (o is Component c) c.gameObject.RemoveComponent(c);
-            else if (o) o.destroyed = true;
         }
 
         public static Object FindObjectOfType(Type type)
