@@ -15,10 +15,7 @@ public class TrackMaterialTests : SceneTest
         Assert.IsType<TrackMaterialWater>(factory.GetMaterial(TrackMaterialType.River));
         Assert.Equal("", errors.ToString());
     }
-}
 
-public class TrackMaterialErrorTests : SceneTest
-{
     [Fact]
     public void ChildWithoutMaterialAndSecondChildOfATypeAreReportedAndTheRestServed()
     {
