@@ -42,8 +42,9 @@ namespace UnityEngine
 
         public void SendMessage(string methodName)
         {
-            if (!components.ToArray().Select(c => c.Call(methodName)).ToArray().Contains(true))
-                Debug.LogError("SendMessage " + methodName + " has no receiver!");
+            bool received = false;
+            foreach (Component c in components.ToArray()) received |= c.Call(methodName);
+            if (!received) Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
 
         public static GameObject Find(string name)

@@ -37,10 +37,14 @@ public abstract class RoadShoulderMeshGenerator
             Vector2 uvB = new Vector2(u1, v);
 
             //每行从左到右
+            Vector3 left = isLeft ? b : a;
+            Vector3 right = isLeft ? a : b;
+            Vector2 uvLeft = isLeft ? uvB : uvA;
+            Vector2 uvRight = isLeft ? uvA : uvB;
             if (n == 0)
-                builder.StartSharedQuads1(isLeft ? b : a, isLeft ? a : b, color, color, isLeft ? uvB : uvA, isLeft ? uvA : uvB, uvA, uvB);
+                builder.StartSharedQuads1(left, right, color, color, uvLeft, uvRight, uvA, uvB);
             else
-                builder.AddSharedQuads1(isLeft ? b : a, isLeft ? a : b, color, color, isLeft ? uvB : uvA, isLeft ? uvA : uvB, uvA, uvB);
+                builder.AddSharedQuads1(left, right, color, color, uvLeft, uvRight, uvA, uvB);
         }
     }
 }

@@ -22,7 +22,12 @@ public class RoadShoulderMeshGeneratorDefult : RoadShoulderMeshGenerator
     public override void GenerateMesh(MeshBuilder builder, TrackPoint[] trackPoints, TrackMaterial trackMaterial, TrackChunk chunk, TrackChunk lastChunk)
     {
         RoadShoulderTextureAttribute shoulder = isLeft ? trackMaterial.leftRoadShoulder[index] : trackMaterial.rightRoadShoulder[index];
-        Vector3 width = shoulder.shoulderWidth * new Vector3(Mathf.Cos(Mathf.Deg2Rad * shoulder.angle), Mathf.Sin(Mathf.Deg2Rad * shoulder.angle));
-        GenerateStrip(builder, trackPoints, trackMaterial, isLeft, offset, offset + width, false, shoulder);
+        GenerateStrip(builder, trackPoints, trackMaterial, isLeft, offset, offset + Width(shoulder), false, shoulder);
+    }
+
+    //路肩在剖面中的宽度 (x 向外, y 沿法线)
+    public static Vector3 Width(RoadShoulderTextureAttribute shoulder)
+    {
+        return shoulder.shoulderWidth * new Vector3(Mathf.Cos(Mathf.Deg2Rad * shoulder.angle), Mathf.Sin(Mathf.Deg2Rad * shoulder.angle));
     }
 }

@@ -34,12 +34,14 @@ public class TrackChunkBehavior : MonoBehaviour
     {
         Vector3 offset = Vector3.zero;
         RoadShoulderMeshGeneratorDefult generator = chunk.roadShoulderMeshGenerator as RoadShoulderMeshGeneratorDefult;
+        if (generator == null) return offset;
+
         RoadShoulderTextureAttribute[] shoulders = isLeft ? material.leftRoadShoulder : material.rightRoadShoulder;
-        for (int i = 0; generator != null && i < shoulders.Length; ++i)
+        for (int i = 0; i < shoulders.Length; ++i)
         {
             generator.SetRoadShoulderAttribute(isLeft, offset, i);
             generator.GenerateMesh(builder, trackPoints, material, chunk, lastChunk);
-            offset += shoulders[i].shoulderWidth * new Vector3(Mathf.Cos(Mathf.Deg2Rad * shoulders[i].angle), Mathf.Sin(Mathf.Deg2Rad * shoulders[i].angle));
+            offset += RoadShoulderMeshGeneratorDefult.Width(shoulders[i]);
         }
         return offset;
     }
