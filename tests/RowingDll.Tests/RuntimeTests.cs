@@ -84,6 +84,7 @@ public class RuntimeTests : SceneTest
             end += behavior.chunk.LastWaypoint().trackDistanceAbsolute;
         }
         Assert.Equal(end - 5, generator.DistanceCounter);
+        Assert.Null(chunks[0].transform.Find("Collider"));
         Vector3[] sidewall = chunks[0].transform.Find("Sidewall").GetComponent<MeshFilter>().mesh.vertices;
         Assert.Equal((4 * 2 * 3, -9.5f, new Vector3(-9.5f, -2, 0)), (sidewall.Length, sidewall[0].x, sidewall[8]));
 
@@ -101,5 +102,17 @@ public class RuntimeTests : SceneTest
         generator.Reset(0);
 
         Assert.All(Generate(generator, 20).Skip(1), b => Assert.EndsWith("-always", b.name));
+    }
+
+    [Fact]
+    public void SegmentWithoutChunksGivesNoChunkAndIsReported()
+    {
+        Materials();
+        TrackGeneratorDefault generator = Root("TrackGenerator").AddComponent<TrackGeneratorDefault>();
+        generator.segments = Level(Sequence("empty", 1));
+        generator.Reset(0);
+
+        Assert.Null(generator.GetNextChunk(null));
+        Assert.Contains("Segment generator returned a null chunk!!", errors.ToString());
     }
 }

@@ -25,6 +25,13 @@ public class TrackMeshTests : SceneTest
         Assert.Equal(new[] { vTop, vBottom, vTop }, new[] { 0, 4, 8 }.Select(row => mesh.uv[row * 4].y));
         Assert.Equal(new[] { 0f, 2f / 15 * 511 / 1024, 511f / 1024 }, new[] { 0, 1, 3 }.Select(i => mesh.uv[i].x));
         Assert.All(mesh.colors32, c => Assert.Equal(new Color32(255, 255, 255, 255), c));
+
+        TrackChunk widening = TrackChunk.GetStraightChunk(16, null);
+        widening.waypoints[1].halfWidth = 11.5f;
+        mesh = Generate(new TrackMeshGeneratorDefault(), Points(widening), road);
+        Vector3[] row1 = mesh.vertices.Skip(4).Take(4).ToArray();
+        float across = Vector3.Distance(row1[0], row1[1]) + Vector3.Distance(row1[1], row1[2]) + Vector3.Distance(row1[2], row1[3]);
+        Assert.Equal(Vector3.Distance(row1[0], row1[1]) / across * 511 / 1024, mesh.uv[5].x, 5);
     }
 
     [Fact]
@@ -39,21 +46,21 @@ public class TrackMeshTests : SceneTest
     }
 
     [Fact]
-    public void RiverAddsItsBedCutEveryRiverMeshWidthAndGivesTheRoadToTheColliderBuilder()
+    public void RiverChunkPutsItsBedCutEveryRiverMeshWidthInTrackAndItsRoadInCollider()
     {
         TrackMaterial river = Materials().GetMaterial(TrackMaterialType.River);
-        TrackPoint[] points = Points(TrackChunk.GetStraightChunk(16, null));
-        TrackMeshGeneratorDefault generator = new TrackMeshGeneratorDefault();
+        TrackChunk chunk = TrackChunk.GetStraightChunk(16, null);
+        chunk.trackType = TrackMaterialType.River;
 
-        Assert.Equal(3 * 9 + 3 * 4, Generate(generator, points, river).vertices.Length);
+        Assert.Equal(3 * 9 + 3 * 4, Generate(new TrackMeshGeneratorDefault(), Points(chunk), river).vertices.Length);
 
-        MeshBuilder collider = new MeshBuilder();
-        generator.SetColliderMeshCollider(collider);
-        Mesh bed = Generate(generator, points, river);
+        TrackChunkBehavior behavior = Root("river").AddComponent<TrackChunkBehavior>();
+        behavior.Init(chunk, TrackPointGeneratorFactory.GetGenerator(TrackPointGeneratorType.Default), null, null);
+        Mesh bed = behavior.transform.Find("Track").GetComponent<MeshFilter>().mesh;
 
         Assert.Equal(new float[] { -7.5f, -5.5f, -4.5f, -2.5f, -0.5f, 1.5f, 3.5f, 5.5f, 7.5f }, bed.vertices.Take(9).Select(v => v.x));
         Assert.Equal(3 * 9, bed.vertices.Length);
-        Assert.Equal(3 * 4, collider.GetMesh(true).vertices.Length);
+        Assert.Equal(3 * 4, behavior.transform.Find("Collider").GetComponent<MeshCollider>().sharedMesh.vertices.Length);
     }
 
     [Fact]
@@ -111,6 +118,7 @@ public class TrackMeshTests : SceneTest
         Assert.Equal(3 * 2 * 3, mesh.vertices.Length);
         Assert.Equal(new[] { new Vector3(-10.5f, 0.5f, 0), new Vector3(-8.5f, 0.5f, 0) }, mesh.vertices.Take(2));
         Assert.Equal(new[] { 0.5f, 0.25f }, mesh.uv.Take(2).Select(uv => uv.x));
+        Assert.Equal(mesh.uv, mesh.uv2);
         Assert.Equal(new[] { new Vector3(-10.5f, -1.5f, 0), new Vector3(-10.5f, 0.5f, 0) }, mesh.vertices.Skip(6).Take(2));
         Assert.Equal(new[] { new Vector3(7.5f, 0, 16), new Vector3(7.5f, -2, 16) }, mesh.vertices.Skip(16));
     }

@@ -78,6 +78,7 @@ public class SegmentSequence : Segment
 	//返回一份副本, 生成时的修改不影响赛段数据
 	public override TrackChunk GetNextChunk()
 	{
+		if (!this.HasNextChunk()) return null;
 		DataSerializer writer = new DataSerializer();
 		this.chunks[this.nextChunk++].Serialize(writer);
 		TrackChunk chunk = new TrackChunk();

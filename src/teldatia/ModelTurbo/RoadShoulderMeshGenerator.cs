@@ -42,9 +42,9 @@ public abstract class RoadShoulderMeshGenerator
             Vector2 uvLeft = isLeft ? uvB : uvA;
             Vector2 uvRight = isLeft ? uvA : uvB;
             if (n == 0)
-                builder.StartSharedQuads1(left, right, color, color, uvLeft, uvRight, uvA, uvB);
+                builder.StartSharedQuads1(left, right, color, color, uvLeft, uvRight, uvLeft, uvRight);
             else
-                builder.AddSharedQuads1(left, right, color, color, uvLeft, uvRight, uvA, uvB);
+                builder.AddSharedQuads1(left, right, color, color, uvLeft, uvRight, uvLeft, uvRight);
         }
     }
 }

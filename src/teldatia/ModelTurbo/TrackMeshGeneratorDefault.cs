@@ -147,6 +147,8 @@ public class TrackMeshGeneratorDefault : TrackMeshGenerator
             uv00 = new Vector2(uLeft, vSum);
             uv01 = new Vector2(uRight, vSum);
 
+            leftSegment = trackPoint.leftSegment;
+            rightSegment = trackPoint.rightSegment;
             dL0 = Vector3.Distance(trackPoint.left, leftSegment);
             dS0 = Vector3.Distance(leftSegment, rightSegment);
             dR0 = Vector3.Distance(trackPoint.right, rightSegment);
@@ -163,9 +165,6 @@ public class TrackMeshGeneratorDefault : TrackMeshGenerator
             Vector2 t01 = new Vector2(uRight, tSum);
             Vector2 t02 = new Vector2(u00, tSum);
             Vector2 t03 = new Vector2(u01, tSum);
-
-            leftSegment = trackPoint.leftSegment;
-            rightSegment = trackPoint.rightSegment;
 
             if (trackMaterial.type == TrackMaterialType.River && colliderMeshBuilder != null)
             {

@@ -13,9 +13,14 @@ public class TrackChunkBehavior : MonoBehaviour
         TrackPoint[] trackPoints = pointGenerator.GeneratePoints(chunk.interpolatedWaypoints);
         TrackMaterial material = TrackMaterialFactory.Instance.GetMaterial(chunk.trackType);
         MeshBuilder builder = new MeshBuilder();
+        MeshBuilder colliderBuilder = new MeshBuilder();
+        TrackMeshGeneratorDefault defaultGenerator = chunk.trackMeshGenerator as TrackMeshGeneratorDefault;
+        if (defaultGenerator != null) defaultGenerator.SetColliderMeshCollider(colliderBuilder);
 
         chunk.trackMeshGenerator.GenerateMesh(builder, trackPoints, material, chunk, lastChunk);
         CreateMeshObject("Track", builder, material.isOpenRoadMaterial ? material.otherMaterial : material.material, parent);
+        if (!colliderBuilder.IsEmpty())
+            CreateChild("Collider", parent).AddComponent<MeshCollider>().sharedMesh = colliderBuilder.GetMesh(true);
 
         Vector3 offsetLeft = GenerateShoulders(builder, trackPoints, material, lastChunk, true);
         Vector3 offsetRight = GenerateShoulders(builder, trackPoints, material, lastChunk, false);
@@ -50,12 +55,18 @@ public class TrackChunkBehavior : MonoBehaviour
     {
         if (builder.IsEmpty()) return;
 
-        GameObject meshObject = new GameObject(name);
-        meshObject.transform.parent = parent.transform;
-        meshObject.transform.localPosition = chunk.position;
-        meshObject.transform.localRotation = chunk.rotation;
+        GameObject meshObject = CreateChild(name, parent);
         builder.ReuseMesh(new Mesh());
         meshObject.AddComponent<MeshFilter>().mesh = builder.GetMesh(true);
         meshObject.AddComponent<MeshRenderer>().material = material;
+    }
+
+    GameObject CreateChild(string name, GameObject parent)
+    {
+        GameObject child = new GameObject(name);
+        child.transform.parent = parent.transform;
+        child.transform.localPosition = chunk.position;
+        child.transform.localRotation = chunk.rotation;
+        return child;
     }
 }
