@@ -19,8 +19,12 @@ namespace UnityEngine
         public override bool Equals(object other) { return other is Object o && this == o; }
         public override int GetHashCode() { return base.GetHashCode(); }
 
-        // The stand-in destroys at once, as DestroyImmediate does.
-        public static void Destroy(Object o) { DestroyImmediate(o); }
+        // The stand-in destroys at once, as DestroyImmediate does; like Unity, it refuses in edit mode.
+        public static void Destroy(Object o)
+        {
+            if (Application.isPlaying) DestroyImmediate(o);
+            else Debug.LogError("Destroy may not be called from edit mode! Use DestroyImmediate instead.");
+        }
 
         public static void DestroyImmediate(Object o)
         {

@@ -16,6 +16,8 @@ public class EditorToolTests : SceneTest
         TrackChunkEditorBehavior preview = Root("Preview").AddComponent<TrackChunkEditorBehavior>();
 
         preview.InitFromChunk(chunk);
+        preview.InitFromChunk(chunk);
+        Assert.Equal(2, preview.transform.childCount);
         Assert.Equal(new Vector3(0, 0, 2), preview.transform.Find("Start Position").localPosition);
         Transform last = preview.transform.Find("Waypoints").Find("Waypoint-1");
         Assert.Equal(new Vector3(0, 0, 32), last.localPosition);

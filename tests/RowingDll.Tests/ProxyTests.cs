@@ -114,6 +114,8 @@ public class ProxyTests : SceneTest
         public SegmentSequence segment = new SegmentSequence();
         [DataSerializable(inlineEditing = false, factory = typeof(DefaultDataSerializableFactory<TrackChunkStartPosition>))]
         public TrackChunkStartPosition start;
+        [DataSerializable(inlineEditing = false)]
+        public TrackChunkStartPosition end;
 
         public void Serialize(DataSerializer dataSerializer)
         {
@@ -130,8 +132,8 @@ public class ProxyTests : SceneTest
         Assert.Equal(names, ReflectionUtils.GetArrayFields(holder).Select(i => i.niceFieldName));
         Assert.All(ReflectionUtils.GetArrayFields(new BuildGroupData()), i => Assert.False(i.visible));
         Assert.Empty(ReflectionUtils.GetNonInlineFields(holder));
-        holder.start = new TrackChunkStartPosition();
-        Assert.Equal("Start", Assert.Single(ReflectionUtils.GetNonInlineFields(holder)).niceFieldName);
+        holder.start = holder.end = new TrackChunkStartPosition();
+        Assert.Equal(new[] { "Start", "End" }, ReflectionUtils.GetNonInlineFields(holder).Select(i => i.niceFieldName));
 
         TrackChunk chunk = new TrackChunk { id = 3 };
         Assert.NotNull(ReflectionUtils.GetField(chunk, "rotation", typeof(Quaternion)));

@@ -113,7 +113,7 @@ public class ReflectionUtils
 					Type fieldType = field.FieldType;
 					if(fieldType.GetInterface(typeof(IDataSerializable).FullName) != null && !attributes[0].inlineEditing)
 					{
-						IDataSerializableFactory factory = (IDataSerializableFactory)attributes[0].factory.GetConstructor(Type.EmptyTypes).Invoke(null);
+						IDataSerializableFactory factory = attributes[0].factory == null ? null : (IDataSerializableFactory)attributes[0].factory.GetConstructor(Type.EmptyTypes).Invoke(null);
 						DataSerializableNonInlineInfo info = new DataSerializableNonInlineInfo();
 						info.data = null;
 						info.field = field;

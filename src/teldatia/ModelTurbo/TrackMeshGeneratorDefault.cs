@@ -38,7 +38,10 @@ public class TrackMeshGeneratorDefault : TrackMeshGenerator
         if (trackMaterial.type == TrackMaterialType.River)
         {
             //生成河床
+            float riverUVoffset = lastUVoffset, riverUVsign = lastUVsign;
             GenerateMeshRiver(builder, trackPoints, trackMaterial, chunk);
+            lastUVoffset = riverUVoffset;
+            lastUVsign = riverUVsign;
         }
 
         //获取 u 坐标,左侧point
@@ -266,10 +269,11 @@ public class TrackMeshGeneratorDefault : TrackMeshGenerator
                 int offset = maxCounts[count] - verticesAttributeGroupLR[n].counts[count];
                 Vector3 vertice = verticesAttributeGroupLR[n].vertices[vsum];
                 Vector2 uv = verticesAttributeGroupLR[n].uvs[vsum];
+                Color32 color = verticesAttributeGroupLR[n].colors[vsum];
                 while (offset > 0)
                 {
                     verticesAttributeGroupLR[n].vertices.Insert(vsum, vertice);
-					verticesAttributeGroupLR[n].colors.Insert(vsum, trackColor);
+					verticesAttributeGroupLR[n].colors.Insert(vsum, color);
                     verticesAttributeGroupLR[n].uvs.Insert(vsum, uv);
                     offset--;
                 }

@@ -45,7 +45,7 @@ public class TrackChunkEditorBehavior : MonoBehaviour
     public void Clear()
     {
         for (int i = transform.childCount - 1; 0 <= i; --i)
-            Destroy(transform.GetChild(i).gameObject);
+            DestroyImmediate(transform.GetChild(i).gameObject);
     }
 	#region Gizmos
 	public void OnDrawGizmos() {

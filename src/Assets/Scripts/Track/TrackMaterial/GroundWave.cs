@@ -55,8 +55,11 @@ public class GroundWave : MonoBehaviour
         waypointsLength = trackChunk.chunk.interpolatedWaypoints.Length;
         verticlesCountInRow = vertices.Length / waypointsLength;
 
-        wave1Time = waveCurve.Curve1.keys[waveCurve.Curve1.keys.Length - 1].time;
-        waveHTime = waveCurve.Curve_H.keys[waveCurve.Curve_H.keys.Length - 1].time;
+        if (waveCurve)
+        {
+            wave1Time = waveCurve.Curve1.keys[waveCurve.Curve1.keys.Length - 1].time;
+            waveHTime = waveCurve.Curve_H.keys[waveCurve.Curve_H.keys.Length - 1].time;
+        }
         InvokeRepeating("UpdateCurve", 0, 0.03f);
     }
 
