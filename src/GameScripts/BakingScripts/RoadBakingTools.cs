@@ -90,7 +90,7 @@ public class RoadBakingTools : MonoBehaviour {
 
             Transform modelObj = CreateModelObject(parent,++currChunkList, startPosition, startRotation);
             
-            TrackChunkBehavior behavior = ((GameObject)modelObj.gameObject).AddComponent<TrackChunkBehavior>();
+            TrackChunkBehavior behavior = modelObj.gameObject.AddComponent<TrackChunkBehavior>();
             behavior.Init(chunk, TrackPointGeneratorFactory.GetGenerator(TrackPointGeneratorType.Default), null, modelObj.gameObject);
   
             lastChunk = chunk;

@@ -18,37 +18,37 @@ public class TrackMaterial : MonoBehaviour
 
     public int WAYPOINT_INTERPOLATION_RESOLUTION = 8;
     
-    public float RIVER_MESH_WIDTH=(float)2.0;//常量 墙上面的边宽
+    public float RIVER_MESH_WIDTH=2f;//常量 墙上面的边宽
     //野外赛道贴图尺寸
-    public float TextureWidth=(float)1024.0; // x
-    public float TextureHeight=(float)1024.0; // y
+    public float TextureWidth=1024f; // x
+    public float TextureHeight=1024f; // y
 
     //赛道贴图
     public Rect FloorTextureRect = new Rect(0, 32f, 512f, 64f);
-    public float FloorTextureLen=(float)32.0; // y
+    public float FloorTextureLen=32f; // y
     
     //墙上边的一条
     public Rect WallTextureRect = new Rect(0, 257f, 254f, 256f);
-    public float WallTextureLen=(float)128.0; // y			
-    public float WallTextureMinHeight=(float)200.0; // x
+    public float WallTextureLen=128f; // y			
+    public float WallTextureMinHeight=200f; // x
 
 
     //荒野里的隧道
     public Rect CaveTextureRect = new Rect(0, 160f, 512f, 64f);
-    public float CaveTextureLen=(float)32.0; // y
-    public float CaveTextureWall=(float)0.25;//隧道荒野与隧道墙的宽度占比
+    public float CaveTextureLen=32f; // y
+    public float CaveTextureWall=0.25f;//隧道荒野与隧道墙的宽度占比
 
     
     //荒野里的墙上的小山
     public Rect HillTextureRect = new Rect(257f, 273f, 254f, 94f);
-    public float HillTextureLen=(float)128.0; // y			
-    public float HillTextureMinHeight=(float)200.0; // x
+    public float HillTextureLen=128f; // y			
+    public float HillTextureMinHeight=200f; // x
 
     
     //贴图9.大的隧道
     public Rect BigCaveTextureRect = new Rect(0, 160f, 512f, 64f);
-    public float BigCaveTextureLen=(float)32.0; // y
-    public float BigCaveTextureWall=(float)0.25; // 隧道墙的长度
+    public float BigCaveTextureLen=32f; // y
+    public float BigCaveTextureWall=0.25f; // 隧道墙的长度
 
     public virtual void DynamicMaterial()
     {
