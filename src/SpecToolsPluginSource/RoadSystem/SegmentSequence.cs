@@ -14,8 +14,7 @@ public class SegmentFactory : IDataSerializableFactory
 
 	public static Segment GetGenerator(SegmentType type)
 	{
-		SegmentType segmentType = type;
-		if (segmentType == SegmentType.Sequence)
+		if (type == SegmentType.Sequence)
 		{
 			return new SegmentSequence();
 		}

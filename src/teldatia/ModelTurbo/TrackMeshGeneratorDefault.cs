@@ -218,13 +218,12 @@ public class TrackMeshGeneratorDefault : TrackMeshGenerator
 
         float uvOffsetSize = 1.0f / jumpCount * lastUVsign;//uv偏移的大小，跳跃路径点时材质
         float uvOffset = lastUVoffset;       //uv偏移  						
-        float uvSum = uvOffset;
 
         VerticesAttribute[] verticesAttributeGroupLR = new VerticesAttribute[trackPointCount];
         verticesAttributeGroupLR[0] = new VerticesAttribute();
 
         //添加所有的 UV
-        AddRiverAllUV(trackPoint, trackMaterial, trackColor, uvSum, verticesAttributeGroupLR[0]);
+        AddRiverAllUV(trackPoint, trackMaterial, trackColor, uvOffset, verticesAttributeGroupLR[0]);
 
         //找出最大分段
         int[] maxCounts = new int[3];
@@ -249,11 +248,10 @@ public class TrackMeshGeneratorDefault : TrackMeshGenerator
             if ((point2 - lastPoint2).magnitude < 0.5f || Vector2.Angle(point2dir, nextDir2) > 75)
                 trackColor = Color.red;
 
-            uvSum = uvOffset;
             verticesAttributeGroupLR[n] = new VerticesAttribute();
 
             //添加所有的 UV
-            AddRiverAllUV(trackPoint, trackMaterial, trackColor, uvSum, verticesAttributeGroupLR[n]);
+            AddRiverAllUV(trackPoint, trackMaterial, trackColor, uvOffset, verticesAttributeGroupLR[n]);
 
             for (int count = 0; count < maxCounts.Length; count++)
             {
