@@ -29,18 +29,18 @@ public class WaypointModifierCaveLighting : WaypointModifier
     {
         if (waypoints.Length < 2) return;
 
-        float tempWidth = 0;
-        float tempWidth1 = waypoints[1].trackDistanceAbsolute - waypoints[0].trackDistanceAbsolute;
+        float lastLightDistance = 0;
+        float distance = waypoints[1].trackDistanceAbsolute - waypoints[0].trackDistanceAbsolute;
         waypoints[0].sidewallColor = lightColor;
         waypoints[0].trackColor = lightColor;
 
         for (int i = 1; i < waypoints.Length; i++)
         {
-            if (tempWidth1 > tempWidth + lightsDistance)
+            if (distance > lastLightDistance + lightsDistance)
             {
                 waypoints[i].sidewallColor = lightColor;
                 waypoints[i].trackColor = lightColor;
-                tempWidth = tempWidth1;
+                lastLightDistance = distance;
             }
             else
             {
@@ -49,7 +49,7 @@ public class WaypointModifierCaveLighting : WaypointModifier
             }
 
             if (i + 1 < waypoints.Length)
-                tempWidth1 += waypoints[i + 1].trackDistanceAbsolute - waypoints[i].trackDistanceAbsolute;
+                distance += waypoints[i + 1].trackDistanceAbsolute - waypoints[i].trackDistanceAbsolute;
         }
     }
 }
